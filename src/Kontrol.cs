@@ -91,8 +91,8 @@ public class Kontrol : MonoBehaviour {
 	void Update () {
 		if(!isDeath)
 		{
-			// Play time grows at half real time, so stored time is half of actual seconds.
-			ToplamSaniye+=Time.deltaTime/2f;
+			// Play time grows with the frame time, so stored time is the seconds played.
+			ToplamSaniye+=Time.deltaTime;
 			if(MallıkZamanı<=0)
 			{
 				Iskalama=false;
