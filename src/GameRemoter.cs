@@ -30,6 +30,7 @@ public class GameRemoter : MonoBehaviour {
 	public int Sayılan_Oldurme;
 	public bool GamePause;
 	public Texture2D[] AllTextures;
+	public bool SkorKaydedildi;
 
 	public  int ReklamAdım;
 
@@ -217,11 +218,12 @@ public class GameRemoter : MonoBehaviour {
 			GUI.DrawTexture(new Rect(Screen.width/3.5f,Screen.height/4f,Screen.width/2.2f,Screen.height/2.7f),AllTextures[1]);
 			GUI.Label (new Rect (Screen.width/2.45f, Screen.height/1.8f, Screen.width/2.2f,Screen.height/2.7f),"Total Kill : "+Sayılan_Oldurme,Sekiller[4]);
 
-			if(GUI.Button(new Rect(Screen.width/2.5f,Screen.height/1.5f,Screen.width/12,Screen.height/9),"",Sekiller[2]))
+			// Retry and menu show only once SkorSay has stored the round, as leaving stops it.
+			if(SkorKaydedildi && GUI.Button(new Rect(Screen.width/2.5f,Screen.height/1.5f,Screen.width/12,Screen.height/9),"",Sekiller[2]))
 			{
 				Application.LoadLevel(Application.loadedLevel);
 			}
-			if(GUI.Button(new Rect(Screen.width/1.8f,Screen.height/1.5f,Screen.width/12,Screen.height/9),"",Sekiller[3]))
+			if(SkorKaydedildi && GUI.Button(new Rect(Screen.width/1.8f,Screen.height/1.5f,Screen.width/12,Screen.height/9),"",Sekiller[3]))
 			{
 				Application.LoadLevel("menu");
 			}
@@ -229,7 +231,7 @@ public class GameRemoter : MonoBehaviour {
 	}
 	/// <summary>
 	/// Counts the displayed total up to KilledCount one step per 0.01s, then saves best, total
-	/// kills and play time and reports them online.
+	/// kills and play time, reports them online, and lets the game-over buttons show.
 	/// </summary>
 	public IEnumerator SkorSay(){		
 		GameObject.FindGameObjectWithTag("Reklam").GetComponent<Menu>().
@@ -289,6 +291,6 @@ public class GameRemoter : MonoBehaviour {
 			// Flags both total boards for reporting after a later sign-in.
 			PlayerPrefs.SetString("leaderxtotal","1");
 		}
-		
+		SkorKaydedildi=true;
 	}
 }

@@ -27,6 +27,7 @@ public class Kontrol : MonoBehaviour {
 	public AudioClip SesKılıckesme;
 	public AudioClip SesAcıCekme;
 	public float ToplamSaniye;
+	private int SavurmaSayısı;
 	// Use this for initialization
 	void Start () {
 		Kılıc.GetComponent<BoxCollider>().enabled=false;
@@ -168,7 +169,8 @@ public class Kontrol : MonoBehaviour {
 
 	/// <summary>
 	/// One swing: enables the sword collider for 0.3s; if KilledCount did not change in that window
-	/// the swing is a miss and stuns for 0.45s.
+	/// the swing is a miss and stuns for 0.45s. A tap within the window starts a newer swing, which
+	/// then owns the sword, Attacking and the hit check.
 	/// </summary>
 	public IEnumerator Attack()
 	{
@@ -182,7 +184,9 @@ public class Kontrol : MonoBehaviour {
 		int sayı = Yonetici.KilledCount;
 		Attacking=true;
 		Kılıc.GetComponent<BoxCollider>().enabled=true;
+		int savurma = ++SavurmaSayısı;
 		yield return new WaitForSeconds(0.3f);
+		if(savurma!=SavurmaSayısı) yield break;
 		Attacking=false;
 
 		if(sayı==Yonetici.KilledCount){

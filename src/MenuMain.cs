@@ -19,6 +19,7 @@ public class MenuMain : MonoBehaviour {
 	public bool get;
 	public GameObject BloodParticle;
 	private AsyncOperation async;
+	private bool Basladı;
 
 	void Start()
 	{
@@ -54,7 +55,8 @@ public class MenuMain : MonoBehaviour {
 			Application.Quit();
 		}
 
-		if (GUI.Button (new Rect (Screen.width/1.73f, Screen.height/1.85f, Screen.width/4, Screen.height/12), "Play",Stiller[0])) {			
+		if (GUI.Button (new Rect (Screen.width/1.73f, Screen.height/1.85f, Screen.width/4, Screen.height/12), "Play",Stiller[0]) && !Basladı) {			
+			Basladı=true;
 			StartCoroutine(PlayGame());
 		}
 		if(Social.localUser.authenticated)

@@ -46,6 +46,11 @@ public class GameTests : Play
 		Assert.False(Drew("texture MissedImage"));
 		Tap(1000, 500);
 		Assert.True(Player.Kılıc.transform.position.x > 1);
+		Wait(0.2f);
+		Tap(300, 500);
+		Wait(0.14f);
+		Assert.True(Player.Attacking && Player.Kılıc.GetComponent<BoxCollider>().enabled);
+		Assert.DoesNotContain("Mal", Said());
 	}
 
 	[Fact]
@@ -182,9 +187,14 @@ public class GameTests : Play
 	public void GameOverRetryReloadsTheGameOrGoesBackToTheMenu()
 	{
 		Load("Demo1");
-		Die();
+		KillNext();
+		for (int i = 0; i < 600 && !Player.isDeath; i++) Step(null);
+		Tap(560, 520);
+		Assert.DoesNotContain("scene Demo1", Said());
+		Wait(1);
 		Tap(560, 520);
 		Assert.Contains("scene Demo1", Said());
+		Assert.Equal(1, PlayerPrefs.GetInt("losbest"));
 		Die();
 		Assert.Equal(2, PlayerPrefs.GetInt("lostotalg"));
 		Tap(760, 520);
