@@ -56,8 +56,8 @@ public class YapayzBarbar : MonoBehaviour {
 		
 		// This gives 0 to 14, so 7 of 15 spawn bareheaded. The hidden helmet stays referenced and
 		// is still thrown on a flying death.
-		var asd = Random.Range(0,15);
-		if(asd>7)
+		var kaskZarı = Random.Range(0,15);
+		if(kaskZarı>7)
 		{
 		KullanılanHelmet.SetActive(false);
 		}
